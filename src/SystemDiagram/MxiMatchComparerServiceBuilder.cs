@@ -2,6 +2,7 @@ using System.ComponentModel.Composition;
 using NationalInstruments.Mxi.SystemDesign.SystemManagement;
 using NationalInstruments.Mxi.SystemDesign.SystemModel;
 using NationalInstruments.SourceModel;
+using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemApi.SystemManagement;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
@@ -22,6 +23,7 @@ namespace NationalInstruments.Mxi.SystemDesign.SystemDiagram
             // discovered hardware separately.
             helper.RegisterService<IHardwareMatchComparer, ReconfigurableMxiBankKind>(new ReconfigurableMxiBankMatchComparer());
             helper.RegisterService<IHardwareMatchComparer, ReconfigurableMxiConnectorKind>(new ReconfigurableMxiConnectorMatchComparer());
+            helper.RegisterService<ConnectorDirectionIconService, ReconfigurableMxiConnectorKind>(new ReconfigurableMxiConnectorIconService());
             // This discovery connection service is registered for every device kind, not only
             // reconfigurable cards.
             helper.RegisterService<IDiscoveryConnectionProcessService<ISystemApiBackEnd>, DeviceKind>(new MxiDiscoveryConnectionService());

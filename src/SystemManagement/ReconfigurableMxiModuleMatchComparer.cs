@@ -46,7 +46,7 @@ namespace NationalInstruments.Mxi.SystemDesign.SystemManagement
             return aBankConfigurators.Zip(bBankConfigurators).All(BankConfiguratorsMatch);
         }
 
-        private bool BankConfiguratorsMatch(KeyValuePair<MxiBankConfigurator, MxiBankConfigurator> bankPair)
+        private bool BankConfiguratorsMatch((MxiBankConfigurator Key, MxiBankConfigurator Value) bankPair)
         {
             // Connector sets are compared as sets, so order and duplicates within a bank do not
             // affect the result.

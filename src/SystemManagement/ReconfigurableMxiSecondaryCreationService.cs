@@ -176,7 +176,7 @@ namespace NationalInstruments.Mxi.SystemDesign.SystemManagement
             }
 
             var expectedConnectorConfigurations = expectedConnectors.Select(x => x.Item2);
-            return existingConnectors.Zip(expectedConnectorConfigurations).All(x => ExistingConnectorMatchesExpected(x.Key, x.Value));
+            return existingConnectors.Zip(expectedConnectorConfigurations).All(x => ExistingConnectorMatchesExpected(x.First, x.Second));
         }
 
         private static bool ExistingConnectorMatchesExpected(ISystemModelContent existingConnector, ConnectorConfiguration expectedConnector)

@@ -16,6 +16,48 @@ namespace NationalInstruments.Mxi.SystemDesign.SystemModel;
 public class MxiConnectorHighLevelHelper : HighLevelHelper, IMxiConnectorHighLevelHelper
 {
     /// <summary>
+    /// Creates, in the given order, a connector for each upstream or downstream entry and a bank
+    /// for each reconfigurable bank entry.
+    /// </summary>
+    /// <param name="mxiPortConfigurationData">The configurations of the ports to create.</param>
+    /// <exception cref="ArgumentException">The downstream port indices are not 0, 1, 2 and so on.</exception>
+    public ICollection<IProcess> CreateMxiPorts(IEnumerable<MxiConnectorConfigurationData> mxiPortConfigurationData)
+    {
+        var configurationData = mxiPortConfigurationData.ToList();
+        if (!ValidateMxiPorts(configurationData, out var errorMessage))
+        {
+            throw new ArgumentException(errorMessage, nameof(mxiPortConfigurationData));
+        }
+
+        var mxiPorts = new List<IProcess>();
+        foreach (var data in configurationData)
+        {
+            if (data is ReconfigurableMxiBankConfigurationData bankData)
+            {
+                var bank = Builder.CreateProcess(ReconfigurableMxiBankKind.Name, bankData.Name);
+                Builder.SetValue(bank, MxiSymbols.AvailableLinkWidth, bankData.AvailableLinkWidth);
+                Builder.SetValue(bank, MxiSymbols.SupportsUpstreamConfigurations, bankData.SupportsUpstreamConfiguration);
+                Builder.SetValue(bank, MxiSymbols.SupportsDownstreamConfigurations, bankData.SupportsDownstreamConfiguration);
+                mxiPorts.Add(bank);
+                continue;
+            }
+
+            var connector = Builder.Instantiate(data.ConnectorName, null);
+            connector.Name = data.Name;
+            var downstreamData = data as DownstreamMxiConnectorConfigurationData;
+            Builder.SetValue(connector, Symbols.ConnectorDirection, downstreamData != null ? ConnectorDirection.Downstream : ConnectorDirection.Upstream);
+            if (downstreamData != null)
+            {
+                Builder.SetValue(connector, MxiSymbols.DownstreamPortIndex, downstreamData.DownstreamPortIndex);
+            }
+
+            mxiPorts.Add(connector);
+        }
+
+        return mxiPorts;
+    }
+
+    /// <summary>
     /// Verifies that the downstream MXI indices are sequential starting from 0.
     /// </summary>
     /// <param name="configurationData">The MXI port configuration data.</param>

@@ -239,7 +239,7 @@ public class Pcie8398ModuleCatalogItem : ICatalogItemExport<PciReconfigurableMxi
         // This card is described by one reconfigurable bank at index 0 instead of fixed
         // connectors, and it is marked as not upstream.
         IEnumerable<ReconfigurableMxiBankConfigurationData> configurationData =
-            new ReconfigurableMxiBankConfigurationData(0, isUpstreamBank: false)
+            new ReconfigurableMxiBankConfigurationData(0, supportsUpstreamConfiguration: false)
                 .ToEnumerable();
 
         // The reconfigurable module kind is what lets MxiDeviceConnectorConfigurator find banks
