@@ -47,8 +47,6 @@ namespace NationalInstruments.SystemApi
     /// <summary>A discovered resource.</summary>
     public interface IDiscoveryResource
     {
-        /// <summary>The resource's name.</summary>
-        string Name { get; }
     }
 
     /// <summary>What a resource reports.</summary>
@@ -123,12 +121,8 @@ namespace NationalInstruments.SystemApi
     {
         internal DiscoveryResource(string name)
         {
-            Name = name;
             Bag = new PropertyBag(name);
         }
-
-        /// <inheritdoc/>
-        public string Name { get; }
 
         /// <summary>What the resource reports.</summary>
         public PropertyBag Bag { get; }

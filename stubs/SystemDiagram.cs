@@ -27,24 +27,15 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         protected ConnectionFacilitatorEndpoint(IPort port)
         {
             Port = port;
-            Kind = port.Kind;
         }
 
         /// <summary>An endpoint at a port of the kind that can be made, for the cable.</summary>
         protected ConnectionFacilitatorEndpoint(KindInfo kind, string cableName)
         {
-            Kind = kind;
-            CableName = cableName;
         }
 
         /// <summary>The existing port, or null.</summary>
         public IPort Port { get; }
-
-        /// <summary>The port's kind.</summary>
-        public KindInfo Kind { get; }
-
-        /// <summary>The cable that a potential port is for.</summary>
-        public string CableName { get; }
 
         /// <summary>The host's part: where each end can connect to the other, takes each end's port and cables them.</summary>
         public static IChannel Connect(ConnectionFacilitatorEndpoint first, ConnectionFacilitatorEndpoint second)
@@ -201,30 +192,26 @@ namespace NationalInstruments.Controls.Shell
     /// <summary>How a popup lays out a group.</summary>
     public sealed class LayoutFactory
     {
-        internal LayoutFactory(string name)
+        internal LayoutFactory()
         {
-            Name = name;
         }
-
-        /// <summary>The layout's name.</summary>
-        public string Name { get; }
     }
 
     /// <summary>Lays out the sections of a popup.</summary>
     public static class ContextPopupSectionHeaderFactory
     {
         /// <summary>A section under a header.</summary>
-        public static readonly LayoutFactory ForContextPopup = new("SectionHeader");
+        public static readonly LayoutFactory ForContextPopup = new();
     }
 
     /// <summary>Lays out group boxes.</summary>
     public static class ContextPopupGroupBoxFactory
     {
         /// <summary>A group box of radio buttons.</summary>
-        public static readonly LayoutFactory WithRadioButtons = new("RadioButtons");
+        public static readonly LayoutFactory WithRadioButtons = new();
 
         /// <summary>A group box of check boxes.</summary>
-        public static readonly LayoutFactory WithCheckBoxes = new("CheckBoxes");
+        public static readonly LayoutFactory WithCheckBoxes = new();
     }
 
     /// <summary>A command of the shell.</summary>

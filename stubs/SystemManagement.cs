@@ -50,17 +50,9 @@ namespace NationalInstruments.SystemManagement
         /// <summary>Creates the result.</summary>
         public HardwareCompareResult(T a, T b, HardwareMatchType matchType, IReadOnlyList<HardwareCompareResult<T>> childCompareResults)
         {
-            A = a;
-            B = b;
             MatchType = matchType;
             ChildCompareResults = childCompareResults;
         }
-
-        /// <summary>The first content.</summary>
-        public T A { get; }
-
-        /// <summary>The second content.</summary>
-        public T B { get; }
 
         /// <summary>How well they match.</summary>
         public HardwareMatchType MatchType { get; }

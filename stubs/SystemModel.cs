@@ -116,8 +116,6 @@ namespace NationalInstruments.SystemModel
         /// <summary>Names the vendor and model.</summary>
         public WithHardwareIdentifierMetadataAttribute(string vendor, string model)
         {
-            Vendor = vendor;
-            Model = model;
         }
 
         /// <summary>Names the vendor, model and the ids the hardware reports.</summary>
@@ -125,12 +123,6 @@ namespace NationalInstruments.SystemModel
             : this(vendor, model)
         {
         }
-
-        /// <summary>The vendor.</summary>
-        public string Vendor { get; }
-
-        /// <summary>The model as discovery names it.</summary>
-        public string Model { get; }
     }
 
     /// <summary>A helper for building catalog items.</summary>

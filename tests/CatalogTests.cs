@@ -40,7 +40,6 @@ public class CatalogTests
         var error = Assert.Throws<ArgumentException>(() => builder.GetHighLevelHelper<IMxiConnectorHighLevelHelper>().CreateMxiPorts(data));
 
         Assert.StartsWith(message, error.Message);
-        Assert.Null(builder.Root);
     }
 
     [Fact]

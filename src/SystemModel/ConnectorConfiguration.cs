@@ -12,7 +12,8 @@ namespace NationalInstruments.Mxi.SystemDesign.SystemModel
     public sealed class ConnectorConfiguration : IEquatable<ConnectorConfiguration>
     {
         /// <summary>
-        /// Initializes a new instance of the class, numbering its ports from the start of its bank.
+        /// Initializes a new instance of the class for a connector whose bank is not known, numbering
+        /// its ports from the start of the bank.
         /// </summary>
         public ConnectorConfiguration(ConnectorDirection direction, int width, int offset)
             : this(direction, width, offset, width, 0)
@@ -23,6 +24,11 @@ namespace NationalInstruments.Mxi.SystemDesign.SystemModel
         /// Initializes a new instance of the class for a connector in a bank of the given width whose
         /// first port segment has the given index on the card.
         /// </summary>
+        /// <param name="direction">The direction.</param>
+        /// <param name="width">The number of port segments.</param>
+        /// <param name="offset">The first port segment within the bank.</param>
+        /// <param name="bankWidth">The width of the bank; it does not take part in equality.</param>
+        /// <param name="bankStartIndex">The index on the card of the bank's first port segment.</param>
         public ConnectorConfiguration(ConnectorDirection direction, int width, int offset, int bankWidth, int bankStartIndex)
         {
             Direction = direction;

@@ -47,12 +47,13 @@ namespace NationalInstruments.Mxi.SystemDesign.SystemModel
         {
             get
             {
-                var directions = new[]
-                {
-                    (ConnectorDirection.Upstream, BankContent.GetValue(MxiSymbols.SupportsUpstreamConfigurations)),
-                    (ConnectorDirection.Downstream, BankContent.GetValue(MxiSymbols.SupportsDownstreamConfigurations)),
-                };
-                foreach (var (direction, _) in directions.Where(x => x.Item2))
+                var directions = new List<ConnectorDirection>();
+                if (BankContent.GetValue(MxiSymbols.SupportsUpstreamConfigurations))
+                    directions.Add(ConnectorDirection.Upstream);
+                if (BankContent.GetValue(MxiSymbols.SupportsDownstreamConfigurations))
+                    directions.Add(ConnectorDirection.Downstream);
+
+                foreach (var direction in directions)
                 {
                     for (var width = 1; width <= Width; width *= 2)
                     {

@@ -45,7 +45,7 @@ namespace NationalInstruments.SourceModel
     }
 
     /// <summary>What the host knows of a catalog item.</summary>
-    public sealed record CatalogMetadata(XName Name, KindInfo Kind, CatalogAccessModifier AccessModifier);
+    public sealed record CatalogMetadata(XName Name, KindInfo Kind);
 
     /// <summary>Sets values on content.</summary>
     public interface IPropertyValueSetter

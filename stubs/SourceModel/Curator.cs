@@ -76,9 +76,8 @@ namespace NationalInstruments.SourceModel
         /// <summary>Returns what the host knows of the catalog item.</summary>
         public CatalogMetadata GetCatalogMetadata(XName name)
         {
-            var type = _catalog[name].GetType();
-            var kind = type.GetInterfaces().Single(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(ICatalogItemExport<>)).GetGenericArguments()[0];
-            return new CatalogMetadata(name, new KindInfo(kind), type.GetCustomAttribute<ExportItemToCatalogAttribute>().AccessModifier);
+            var kind = _catalog[name].GetType().GetInterfaces().Single(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(ICatalogItemExport<>)).GetGenericArguments()[0];
+            return new CatalogMetadata(name, new KindInfo(kind));
         }
 
         /// <inheritdoc/>
