@@ -23,10 +23,10 @@ namespace NationalInstruments.Mxi.SystemDesign.SystemDiagram
             // discovered hardware separately.
             helper.RegisterService<IHardwareMatchComparer, ReconfigurableMxiBankKind>(new ReconfigurableMxiBankMatchComparer());
             helper.RegisterService<IHardwareMatchComparer, ReconfigurableMxiConnectorKind>(new ReconfigurableMxiConnectorMatchComparer());
-            helper.RegisterService<ConnectorDirectionIconService, ReconfigurableMxiConnectorKind>(new ReconfigurableMxiConnectorIconService());
             // This discovery connection service is registered for every device kind, not only
             // reconfigurable cards.
             helper.RegisterService<IDiscoveryConnectionProcessService<ISystemApiBackEnd>, DeviceKind>(new MxiDiscoveryConnectionService());
+            helper.RegisterService<ConnectorDirectionIconService, ReconfigurableMxiConnectorKind>(new ReconfigurableMxiConnectorIconService());
         }
     }
 }
