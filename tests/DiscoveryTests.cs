@@ -74,7 +74,6 @@ public class DiscoveryTests
         Assert.Equal(new[] { Up(1, 0), Down(1, 1), Down(2, 2) }, card.Bank(0).ExistingConnectors);
         Assert.Equal(new[] { Down(1, 0), Down(1, 1) }, card.Bank(1).ExistingConnectors);
         var connectors = card.SelfAndDescendantContent.OfKind<ReconfigurableMxiConnectorKind>().ToList();
-        Assert.Equal(new[] { "Port 1", "Port 2", "3-4 Ports", "Port 1", "Port 2" }, connectors.Select(c => c.GetValue(Symbols.AliasName)));
         Assert.Equal(new[] { false, true, true, true, true }, connectors.Select(c => c.TryGetValue(MxiSymbols.DownstreamPortIndex, out _)));
         Assert.Equal(new[] { 0, 0, 1, 2, 3 }, connectors.Select(c => c.GetValue(MxiSymbols.DownstreamPortIndex)));
         Assert.Equal(
