@@ -14,7 +14,7 @@ namespace NationalInstruments.SystemManagement
     public static class DiscoverySymbols
     {
         /// <summary>Whether the hardware alias may not be edited.</summary>
-        public static readonly DynamicPropertySymbol<bool> IsHardwareAliasReadOnly = DynamicPropertySymbol.CreateBuilder<bool>("IsHardwareAliasReadOnly", "http://www.ni.com/SystemDesigner/SystemManagement").ToSymbol();
+        public static readonly DynamicPropertySymbol<bool> IsHardwareAliasReadOnly = DynamicPropertySymbol.CreateBuilder<bool>("IsHardwareAliasReadOnly", "http://www.ni.com/HostStandIn/SystemManagement").ToSymbol();
     }
 
     /// <summary>Reads discovery bags.</summary>

@@ -15,7 +15,7 @@ namespace NationalInstruments.SystemModel
     public static class SystemModelDomain
     {
         /// <summary>The namespace of the host's MXI items.</summary>
-        public const string MxiNamespace = "http://www.ni.com/SystemDesigner/SystemModel/Mxi";
+        public const string MxiNamespace = "http://www.ni.com/HostStandIn/SystemModel/Mxi";
     }
 
     /// <summary>The kind of MXI connectors.</summary>

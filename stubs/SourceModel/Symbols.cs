@@ -111,7 +111,7 @@ namespace NationalInstruments.SourceModel
     /// <summary>The host's common symbols.</summary>
     public static class Symbols
     {
-        private static readonly XNamespace Namespace = "http://www.ni.com/SystemDesigner/SystemModel";
+        private static readonly XNamespace Namespace = "http://www.ni.com/HostStandIn/SystemModel";
 
         /// <summary>The alias of content.</summary>
         public static readonly DynamicPropertySymbol<string> AliasName = DynamicPropertySymbol.CreateBuilder<string>("AliasName", Namespace).ToSymbol();
