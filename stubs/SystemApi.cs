@@ -65,7 +65,7 @@ namespace NationalInstruments.SystemApi
         T GetPropertyOrDefault<T>(AttributeTag tag, T defaultValue);
 
         /// <summary>The attribute's value, or null.</summary>
-        dynamic this[AttributeTag tag] { get; }
+        object this[AttributeTag tag] { get; }
     }
 
     /// <summary>A property bag.</summary>
@@ -83,7 +83,7 @@ namespace NationalInstruments.SystemApi
         public string UniqueName { get; }
 
         /// <inheritdoc/>
-        public dynamic this[AttributeTag tag] => _properties.GetValueOrDefault(tag);
+        public object this[AttributeTag tag] => _properties.GetValueOrDefault(tag);
 
         /// <summary>Sets the attribute's value.</summary>
         public PropertyBag Set(AttributeTag tag, object value)

@@ -283,7 +283,7 @@ namespace NationalInstruments.Mxi.SystemDesign.SystemManagement
             return backEnd.GetResourcesWhere(
                     bag => bag.ContainsProperty(MxiAttributeTag.ProvidesPortCount) &&
                         !bag.ContainsProperty(MxiAttributeTag.ConnectsToMxiLinkName) &&
-                        bag[AttributeTag.SlotNumber] == 1 && !bag.HasService(ServiceType.VisaAccessible))
+                        (int?)bag[AttributeTag.SlotNumber] == 1 && !bag.HasService(ServiceType.VisaAccessible))
                 .Select(context.GetAssociatedContentForResource);
         }
     }

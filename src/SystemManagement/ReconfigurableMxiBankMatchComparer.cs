@@ -20,8 +20,9 @@ namespace NationalInstruments.Mxi.SystemDesign.SystemManagement
         /// </summary>
         protected override void AddBasicMatchingSymbols(ISystemModelContent content, ISet<DynamicPropertySymbol> symbolSet)
         {
-            // Only link width and upstream configuration support are compared for banks, so two
-            // banks differing in other basic symbols can still match.
+            // Link width and upstream configuration support are compared for banks on top of the
+            // base symbols.
+            base.AddBasicMatchingSymbols(content, symbolSet);
             symbolSet.Add(MxiSymbols.AvailableLinkWidth);
             symbolSet.Add(MxiSymbols.SupportsUpstreamConfigurations);
         }

@@ -22,6 +22,7 @@ namespace NationalInstruments.Mxi.SystemDesign.SystemManagement
         {
             // Connectors match on link width and offset; the alias is compared only as a
             // supplementary symbol.
+            base.AddBasicMatchingSymbols(content, symbolSet);
             symbolSet.Add(MxiSymbols.AvailableLinkWidth);
             symbolSet.Add(MxiSymbols.LinkOffset);
         }
