@@ -143,10 +143,13 @@ public class PortManagementTests
         var connector = card.Bank(1).CreateConnector(Down(1, 1));
 
         var icon = connector.Service<ConnectorDirectionIconService>().GetPartsViewIcon(connector, new PlatformBrush());
+        _model.RemoveContent(card);
+        var iconOutsideAModel = connector.Service<ConnectorDirectionIconService>().GetPartsViewIcon(connector, new PlatformBrush());
 
         Assert.Equal(
             new ReconfigurableConnectorInfo { Width = 1, TotalWidth = 4, Offset = 1, Direction = ConnectorDirection.Downstream, FirstPortDisplayNumber = 5, Exists = true },
             icon.Source);
+        Assert.Equal(icon.Source, iconOutsideAModel.Source);
     }
 
     [Fact]

@@ -54,9 +54,8 @@ public class MxiDeviceConnectorConfigurator
         var systemModelFacade = content.FindSystemModelFacade();
         if (systemModelFacade == null)
         {
-            // This configurator is built from the content passed in, not from the device, so it
-            // sees only the banks at or below that content.
-            return new MxiDeviceConnectorConfigurator(content);
+            // This configurator is built from the device, so it sees all of the device's banks.
+            return new MxiDeviceConnectorConfigurator(reconfigurableMxiDevice!);
         }
 
         // Actual target machine. Connectors are being encountered while building the device i.e.
