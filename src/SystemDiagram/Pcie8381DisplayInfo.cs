@@ -10,11 +10,11 @@ namespace NationalInstruments.Mxi.SystemDesign.SystemDiagram
     /// </summary>
     [ExportDisplayInfo(typeof(Pcie8381DisplayInfo), typeof(Pcie8381ModuleCatalogItem),
         DisplayNameResourceKey = "NIPcie8381",
-        PaletteIconPath = "pack://application:,,,/NationalInstruments.Mxi.SystemDesign.Plugin;component/SystemDiagram/Images/Palette_Mxi_40x40.xml",
-        LargeIconPath = "pack://application:,,,/NationalInstruments.Mxi.SystemDesign.Plugin;component/SystemDiagram/Images/PartsView_Mxi_24x24.xml",
-        PartsViewIconPath = "pack://application:,,,/NationalInstruments.Mxi.SystemDesign.Plugin;component/SystemDiagram/Images/PartsView_Mxi_24x24.xml",
-        SmallIconPath = "pack://application:,,,/NationalInstruments.Mxi.SystemDesign.Plugin;component/SystemDiagram/Images/Table_Mxi_16x16.xml",
-        IconViewIconPath = "pack://application:,,,/NationalInstruments.Mxi.SystemDesign.Plugin;component/SystemDiagram/Images/PartsView_Mxi_24x24.xml",
+        PaletteIconPath = MxiDisplayInfoConstants.MxiModulePaletteIcon,
+        LargeIconPath = MxiDisplayInfoConstants.MxiModulePartsViewIcon,
+        PartsViewIconPath = MxiDisplayInfoConstants.MxiModulePartsViewIcon,
+        SmallIconPath = MxiDisplayInfoConstants.MxiModuleTableIcon,
+        IconViewIconPath = MxiDisplayInfoConstants.MxiModulePartsViewIcon,
         Weight = .90004)]
     public class Pcie8381DisplayInfo : DisplayInfoExport<DesktopRemoteControlPaletteCategory>
     {
