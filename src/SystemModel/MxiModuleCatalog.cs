@@ -11,7 +11,7 @@ namespace NationalInstruments.Mxi.SystemDesign.SystemModel;
 /// Pcie8361ModuleCatalogItem.
 /// </summary>
 [ExportItemToCatalog(typeof(Pcie8361ModuleCatalogItem))]
-[WithHardwareIdentifierMetadata("National Instruments", "NI PCIe-8361")]
+[WithHardwareIdentifierMetadata("National Instruments", MxiDevicesConstants.NiPcie8361DiscoveryName)]
 [WithContextHelpMetadata(ContextHelpDomain, "Model")]
 public class Pcie8361ModuleCatalogItem : ICatalogItemExport<PciMxiModuleKind>
 {
@@ -47,7 +47,7 @@ public class Pcie8361ModuleCatalogItem : ICatalogItemExport<PciMxiModuleKind>
 /// Pcie8362ModuleCatalogItem.
 /// </summary>
 [ExportItemToCatalog(typeof(Pcie8362ModuleCatalogItem))]
-[WithHardwareIdentifierMetadata("National Instruments", "NI PCIe-8362")]
+[WithHardwareIdentifierMetadata("National Instruments", MxiDevicesConstants.NiPcie8362DiscoveryName)]
 [WithContextHelpMetadata(ContextHelpDomain, "Model")]
 public class Pcie8362ModuleCatalogItem : ICatalogItemExport<PciMxiModuleKind>
 {
@@ -82,7 +82,7 @@ public class Pcie8362ModuleCatalogItem : ICatalogItemExport<PciMxiModuleKind>
 /// Pcie8371ModuleCatalogItem.
 /// </summary>
 [ExportItemToCatalog(typeof(Pcie8371ModuleCatalogItem))]
-[WithHardwareIdentifierMetadata("National Instruments", "NI PCIe-8371")]
+[WithHardwareIdentifierMetadata("National Instruments", MxiDevicesConstants.NiPcie8371DiscoveryName)]
 [WithContextHelpMetadata(ContextHelpDomain, "Model")]
 public class Pcie8371ModuleCatalogItem : ICatalogItemExport<PciMxiModuleKind>
 {
@@ -116,7 +116,7 @@ public class Pcie8371ModuleCatalogItem : ICatalogItemExport<PciMxiModuleKind>
 /// Pcie8375ModuleCatalogItem.
 /// </summary>
 [ExportItemToCatalog(typeof(Pcie8375ModuleCatalogItem))]
-[WithHardwareIdentifierMetadata("National Instruments", "NI PCIe-8375")]
+[WithHardwareIdentifierMetadata("National Instruments", MxiDevicesConstants.NiPcie8375DiscoveryName)]
 [WithContextHelpMetadata(ContextHelpDomain, "Model")]
 public class Pcie8375ModuleCatalogItem : ICatalogItemExport<PciMxiModuleKind>
 {
@@ -151,7 +151,7 @@ public class Pcie8375ModuleCatalogItem : ICatalogItemExport<PciMxiModuleKind>
 /// Pcie8381ModuleCatalogItem.
 /// </summary>
 [ExportItemToCatalog(typeof(Pcie8381ModuleCatalogItem))]
-[WithHardwareIdentifierMetadata("National Instruments", "NI PCIe-8381")]
+[WithHardwareIdentifierMetadata("National Instruments", MxiDevicesConstants.NiPcie8381DiscoveryName)]
 [WithContextHelpMetadata(ContextHelpDomain, "Model")]
 public class Pcie8381ModuleCatalogItem : ICatalogItemExport<PciMxiModuleKind>
 {
@@ -185,7 +185,7 @@ public class Pcie8381ModuleCatalogItem : ICatalogItemExport<PciMxiModuleKind>
 /// Pcie8388ModuleCatalogItem.
 /// </summary>
 [ExportItemToCatalog(typeof(Pcie8388ModuleCatalogItem))]
-[WithHardwareIdentifierMetadata("National Instruments", "NI PCIe-8388")]
+[WithHardwareIdentifierMetadata("National Instruments", MxiDevicesConstants.NiPcie8388DiscoveryName)]
 [WithContextHelpMetadata(ContextHelpDomain, "Model")]
 public class Pcie8388ModuleCatalogItem : ICatalogItemExport<PciMxiModuleKind>
 {
@@ -219,7 +219,7 @@ public class Pcie8388ModuleCatalogItem : ICatalogItemExport<PciMxiModuleKind>
 /// Pcie8398ModuleCatalogItem.
 /// </summary>
 [ExportItemToCatalog(typeof(Pcie8398ModuleCatalogItem))]
-[WithHardwareIdentifierMetadata("National Instruments", "NI PCIe-8398", 1, 0x1093, 0x7831)]
+[WithHardwareIdentifierMetadata("National Instruments", MxiDevicesConstants.NiPcie8398DiscoveryName, 1, 0x1093, MxiDevicesConstants.NiPcie8398DiscoveryPid)]
 [WithContextHelpMetadata(ContextHelpDomain, "Model")]
 public class Pcie8398ModuleCatalogItem : ICatalogItemExport<PciReconfigurableMxiModuleKind>
 {

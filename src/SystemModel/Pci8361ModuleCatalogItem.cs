@@ -11,8 +11,8 @@ namespace NationalInstruments.Mxi.SystemDesign.SystemModel
     /// Catalog item with static settings for PCI-8361 module
     /// </summary>
     [ExportItemToCatalog(typeof(Pci8361ModuleCatalogItem))]
-    [WithHardwareIdentifierMetadata("National Instruments", "NI PCI-8361")]
-    [WithContextHelpMetadata("PCI-8361", "Model")]
+    [WithHardwareIdentifierMetadata("National Instruments", MxiDevicesConstants.NiPci8361DiscoveryName)]
+    [WithContextHelpMetadata(ContextHelpDomain, "Model")]
     public class Pci8361ModuleCatalogItem : ICatalogItemExport<PciMxiModuleKind>
     {
         /// <summary>The local name of this catalog item</summary>

@@ -11,8 +11,8 @@ namespace NationalInstruments.Mxi.SystemDesign.SystemModel
     /// Catalog item with static settings for PCI-8366 module
     /// </summary>
     [ExportItemToCatalog(typeof(Pci8366ModuleCatalogItem))]
-    [WithHardwareIdentifierMetadata("National Instruments", "NI PCI-8366")]
-    [WithContextHelpMetadata("PCI-8366", "Model")]
+    [WithHardwareIdentifierMetadata("National Instruments", MxiDevicesConstants.NiPci8366DiscoveryName)]
+    [WithContextHelpMetadata(ContextHelpDomain, "Model")]
     public class Pci8366ModuleCatalogItem : ICatalogItemExport<PciMxiModuleKind>
     {
         /// <summary>The local name of this catalog item</summary>
