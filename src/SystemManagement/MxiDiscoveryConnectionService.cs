@@ -98,12 +98,12 @@ namespace NationalInstruments.Mxi.SystemDesign.SystemManagement
                     MxiAttributeTag.ConnectsToMxiLinkName, string.Empty);
                 if (!string.IsNullOrEmpty(mxiLinkName))
                 {
-                    IPort upstreamContent = GetUpstreamPort(mxiUpstreamDeviceContent);
-                    if (upstreamContent != null)
+                    IPort upstreamPort = GetUpstreamPort(mxiUpstreamDeviceContent);
+                    if (upstreamPort != null)
                     {
                         // Dictionary.Add throws if two upstream devices report the same link name,
                         // so link names are expected to be unique across the back end.
-                        mxiUpstreamCablePorts.Add(mxiLinkName, upstreamContent);
+                        mxiUpstreamCablePorts.Add(mxiLinkName, upstreamPort);
                     }
                     // The port content can be null from a PXIe-1085 chassis pretending to be a 1082
                     // chassis
@@ -185,11 +185,11 @@ namespace NationalInstruments.Mxi.SystemDesign.SystemManagement
             ISystemModelContent mxiUpstreamDevice, int portIndex)
         {
             // Matches the connector whose parent carries a DownstreamPortIndex equal to the
-            // requested index; the out variable holds that index despite its name.
+            // requested index.
             ISystemModelContent? downstreamPort = mxiUpstreamDevice.SelfAndDescendantContent
                 .OfKind<MxiConnectorPortKind>()
-                .FirstOrDefault(port => port != null && port.Parent.TryGetValue(MxiSymbols.DownstreamPortIndex, out int portCount) &&
-                                        portCount == portIndex);
+                .FirstOrDefault(port => port != null && port.Parent.TryGetValue(MxiSymbols.DownstreamPortIndex, out int downstreamPortIndex) &&
+                                        downstreamPortIndex == portIndex);
             // It will be null for orphan controllers
             if (downstreamPort is null)
             {

@@ -46,12 +46,12 @@ namespace NationalInstruments.Mxi.SystemDesign.SystemManagement
             return aBankConfigurators.Zip(bBankConfigurators).All(BankConfiguratorsMatch);
         }
 
-        private bool BankConfiguratorsMatch((MxiBankConfigurator Key, MxiBankConfigurator Value) bankPair)
+        private bool BankConfiguratorsMatch((MxiBankConfigurator First, MxiBankConfigurator Second) bankPair)
         {
             // Connector sets are compared as sets, so order and duplicates within a bank do not
             // affect the result.
-            var aConnectorConfigurations = bankPair.Key.ExistingConnectors.ToHashSet();
-            var bConnectorConfigurations = bankPair.Value.ExistingConnectors.ToHashSet();
+            var aConnectorConfigurations = bankPair.First.ExistingConnectors.ToHashSet();
+            var bConnectorConfigurations = bankPair.Second.ExistingConnectors.ToHashSet();
             return aConnectorConfigurations.SetEquals(bConnectorConfigurations);
         }
 

@@ -99,7 +99,7 @@ namespace NationalInstruments.Mxi.SystemDesign.SystemManagement
         {
             var upstreamBank = banks.FirstOrDefault(bank => bank.GetValue<bool>(MxiSymbols.SupportsUpstreamConfigurations));
             Log.Assert(347620896,  upstreamBank != null, "Reconfigurable MXI hardware specifying " +
-             nameof(HardwareAttributeTag.ConnectsToMxiLinkName) + " should support upstream expectedConnectors.");
+             nameof(HardwareAttributeTag.ConnectsToMxiLinkName) + " should support upstream configurations.");
             var upstreamConfiguration = CreateUpstreamConfiguration(bag, linkWidthPerSegment, ref offset);
             // Upstream ports carry port index -1, since only downstream ports are numbered.
             return (upstreamBank, upstreamConfiguration, -1);

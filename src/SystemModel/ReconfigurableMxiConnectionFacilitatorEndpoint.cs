@@ -32,17 +32,17 @@ namespace NationalInstruments.Mxi.SystemDesign.SystemModel
 
             Log.Assert(2894202765u, Configurator != null, "Port should be on a bank with a configurator.");
 
-            // The property names are crossed: width and offset come from the connector and the
-            // configurator's bank width from the bank, in this order of constructor arguments.
-            var bankDirection = connector.GetValue(Symbols.ConnectorDirection);
-            var bankWidth = connector.GetValue(MxiSymbols.AvailableLinkWidth);
-            var bankOffset = connector.GetValue(MxiSymbols.LinkOffset);
-            var connectorWidth = bank.GetValue(MxiSymbols.AvailableLinkWidth);
+            // Direction, width and offset come from the connector, and the bank width from the bank,
+            // in this order of constructor arguments.
+            var connectorDirection = connector.GetValue(Symbols.ConnectorDirection);
+            var connectorWidth = connector.GetValue(MxiSymbols.AvailableLinkWidth);
+            var connectorOffset = connector.GetValue(MxiSymbols.LinkOffset);
+            var bankWidth = bank.GetValue(MxiSymbols.AvailableLinkWidth);
             // The index in the overall instance model of the first lane in the bank this connector belongs to
             var bankStartIndex = Configurator.StartIndex;
             // Start index lets lanes be numbered across the whole instance, not just within the
             // bank.
-            Configuration = new ConnectorConfiguration(bankDirection, bankWidth, bankOffset, connectorWidth, bankStartIndex);
+            Configuration = new ConnectorConfiguration(connectorDirection, connectorWidth, connectorOffset, bankWidth, bankStartIndex);
         }
 
         /// <summary>
