@@ -94,7 +94,7 @@ namespace NationalInstruments.Mxi.SystemDesign.SystemManagement
 
                 // A missing link name falls back to an empty string, and an empty name skips the
                 // device instead of adding a key nobody could match.
-                string mxiLinkName = (string)backEnd.GetBagForResource(mxiUpstreamDevice).GetPropertyOrDefault(
+                string mxiLinkName = backEnd.GetBagForResource(mxiUpstreamDevice).GetPropertyOrDefault(
                     MxiAttributeTag.ConnectsToMxiLinkName, string.Empty);
                 if (!string.IsNullOrEmpty(mxiLinkName))
                 {

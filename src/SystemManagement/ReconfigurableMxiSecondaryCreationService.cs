@@ -110,13 +110,13 @@ namespace NationalInstruments.Mxi.SystemDesign.SystemManagement
             var upstreamLinkWidthActual = bag.GetPropertyOrDefault(MxiAttributeTag.UpstreamPortLinkWidthActual, 0);
             // Integer division: an actual width of 8 with 4 per segment gives 2 segments; a width
             // below one segment gives 0.
-            var upstreamSegments = (int) upstreamLinkWidthActual / linkWidthPerSegment;
+            var upstreamSegments = upstreamLinkWidthActual / linkWidthPerSegment;
             var upstreamConfiguration = new ConnectorConfiguration(ConnectorDirection.Upstream, upstreamSegments, offset);
             // When no maximum width is reported, the actual width is used instead.
-            var upstreamLinkWidthMax = bag.GetPropertyOrDefault(MxiAttributeTag.UpstreamPortLinkWidthMax, (int)upstreamLinkWidthActual);
+            var upstreamLinkWidthMax = bag.GetPropertyOrDefault(MxiAttributeTag.UpstreamPortLinkWidthMax, upstreamLinkWidthActual);
             // The offset advances by the maximum width, not the actual one, so a narrowed port
             // still reserves its full slot: max 16, 4 per segment moves the offset by 4.
-            offset += (int) upstreamLinkWidthMax / linkWidthPerSegment;
+            offset += upstreamLinkWidthMax / linkWidthPerSegment;
             return upstreamConfiguration;
         }
 
@@ -154,11 +154,11 @@ namespace NationalInstruments.Mxi.SystemDesign.SystemManagement
             // Per-port tags are found by adding the port index to the tag for port 0, so these
             // tags must be numbered consecutively.
             var downstreamLinkWidthActual = bag.GetPropertyOrDefault(MxiAttributeTag.ProvidesMxiLWidthActual0 + tagOffset, 0);
-            var downstreamSegments = (int) downstreamLinkWidthActual / linkWidthPerSegment;
+            var downstreamSegments = downstreamLinkWidthActual / linkWidthPerSegment;
             var downstreamConfiguration = new ConnectorConfiguration(ConnectorDirection.Downstream, downstreamSegments, offset);
 
-            var downStreamLinkWidthMax = bag.GetPropertyOrDefault(MxiAttributeTag.ProvidesMxiLWidthMax0 + tagOffset, (int)downstreamLinkWidthActual);
-            offset += (int) downStreamLinkWidthMax / linkWidthPerSegment;
+            var downStreamLinkWidthMax = bag.GetPropertyOrDefault(MxiAttributeTag.ProvidesMxiLWidthMax0 + tagOffset, downstreamLinkWidthActual);
+            offset += downStreamLinkWidthMax / linkWidthPerSegment;
             return downstreamConfiguration;
         }
 

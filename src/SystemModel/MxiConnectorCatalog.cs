@@ -28,7 +28,7 @@ public class CopperG1X1ConnectorCatalogItem : ICatalogItemExport<MxiConnectorKin
     /// </summary>
     public void Build(ICatalogItemBuilder builder)
     {
-        ((ICatalogBuilderHelper)builder).GetHighLevelHelper<IConnectorHighLevelHelper>().CreateRoot(MxiConnectorKind.Name, CopperG1X1ConnectorPortKind.Name, MxiCableKind.Name, LocalName);
+        builder.GetHighLevelHelper<IConnectorHighLevelHelper>().CreateRoot(MxiConnectorKind.Name, CopperG1X1ConnectorPortKind.Name, MxiCableKind.Name, LocalName);
     }
 }
 
@@ -55,7 +55,7 @@ public class CopperG1X4ConnectorCatalogItem : ICatalogItemExport<MxiConnectorKin
     /// </summary>
     public void Build(ICatalogItemBuilder builder)
     {
-        ((ICatalogBuilderHelper)builder).GetHighLevelHelper<IConnectorHighLevelHelper>().CreateRoot(MxiConnectorKind.Name, CopperG1X4ConnectorPortKind.Name, MxiCableKind.Name, LocalName);
+        builder.GetHighLevelHelper<IConnectorHighLevelHelper>().CreateRoot(MxiConnectorKind.Name, CopperG1X4ConnectorPortKind.Name, MxiCableKind.Name, LocalName);
     }
 }
 
@@ -82,7 +82,7 @@ public class CopperG1X8ConnectorCatalogItem : ICatalogItemExport<MxiConnectorKin
     /// </summary>
     public void Build(ICatalogItemBuilder builder)
     {
-        ((ICatalogBuilderHelper)builder).GetHighLevelHelper<IConnectorHighLevelHelper>().CreateRoot(MxiConnectorKind.Name, CopperG1X8ConnectorPortKind.Name, MxiCableKind.Name, LocalName);
+        builder.GetHighLevelHelper<IConnectorHighLevelHelper>().CreateRoot(MxiConnectorKind.Name, CopperG1X8ConnectorPortKind.Name, MxiCableKind.Name, LocalName);
     }
 }
 
@@ -109,7 +109,7 @@ public class CopperG1X4X8ConnectorCatalogItem : ICatalogItemExport<MxiConnectorK
     /// </summary>
     public void Build(ICatalogItemBuilder builder)
     {
-        ((ICatalogBuilderHelper)builder).GetHighLevelHelper<IConnectorHighLevelHelper>().CreateRoot(MxiConnectorKind.Name, CopperG1X4X8ConnectorPortKind.Name, MxiCableKind.Name, LocalName);
+        builder.GetHighLevelHelper<IConnectorHighLevelHelper>().CreateRoot(MxiConnectorKind.Name, CopperG1X4X8ConnectorPortKind.Name, MxiCableKind.Name, LocalName);
     }
 }
 
@@ -136,7 +136,7 @@ public class CopperG1X16ConnectorCatalogItem : ICatalogItemExport<MxiConnectorKi
     /// </summary>
     public void Build(ICatalogItemBuilder builder)
     {
-        ((ICatalogBuilderHelper)builder).GetHighLevelHelper<IConnectorHighLevelHelper>().CreateRoot(MxiConnectorKind.Name, CopperG1X16ConnectorPortKind.Name, MxiCableKind.Name, LocalName);
+        builder.GetHighLevelHelper<IConnectorHighLevelHelper>().CreateRoot(MxiConnectorKind.Name, CopperG1X16ConnectorPortKind.Name, MxiCableKind.Name, LocalName);
     }
 }
 
@@ -163,7 +163,7 @@ public class FiberCX4ConnectorCatalogItem : ICatalogItemExport<MxiConnectorKind>
     /// </summary>
     public void Build(ICatalogItemBuilder builder)
     {
-        ((ICatalogBuilderHelper)builder).GetHighLevelHelper<IConnectorHighLevelHelper>().CreateRoot(MxiConnectorKind.Name, FiberCX4ConnectorPortKind.Name, MxiCableKind.Name, LocalName);
+        builder.GetHighLevelHelper<IConnectorHighLevelHelper>().CreateRoot(MxiConnectorKind.Name, FiberCX4ConnectorPortKind.Name, MxiCableKind.Name, LocalName);
     }
 }
 
@@ -190,7 +190,7 @@ public class FiberLCDuplexConnectorCatalogItem : ICatalogItemExport<MxiConnector
     /// </summary>
     public void Build(ICatalogItemBuilder builder)
     {
-        ((ICatalogBuilderHelper)builder).GetHighLevelHelper<IConnectorHighLevelHelper>().CreateRoot(MxiConnectorKind.Name, FiberLCDuplexConnectorPortKind.Name, MxiCableKind.Name, LocalName);
+        builder.GetHighLevelHelper<IConnectorHighLevelHelper>().CreateRoot(MxiConnectorKind.Name, FiberLCDuplexConnectorPortKind.Name, MxiCableKind.Name, LocalName);
     }
 }
 
@@ -219,7 +219,7 @@ public class Sff8644MxiUpstreamConnectorCatalogItem : ICatalogItemExport<Reconfi
     {
         // The helper is kept in a local because the connector it creates has to be passed back to
         // it to set the direction.
-        var connectorHelper = ((ICatalogBuilderHelper)builder).GetHighLevelHelper<IConnectorHighLevelHelper>();
+        var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
         // Reconfigurable connectors use ReconfigurableMxiConnectorKind rather than
         // MxiConnectorKind, which matches the ICatalogItemExport type this class declares.
         var connector = connectorHelper.CreateRoot(
@@ -258,7 +258,7 @@ public class Sff8644MxiDownstreamConnectorCatalogItem : ICatalogItemExport<Recon
     public void Build(ICatalogItemBuilder builder)
     {
         // The connector is kept from CreateRoot so the direction can be set on that same root.
-        var connectorHelper = ((ICatalogBuilderHelper)builder).GetHighLevelHelper<IConnectorHighLevelHelper>();
+        var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
         // CreateRoot takes the same arguments as the upstream item, so the direction set below is
         // what makes this connector different.
         var connector = connectorHelper.CreateRoot(
