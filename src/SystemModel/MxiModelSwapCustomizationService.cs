@@ -9,9 +9,7 @@ namespace NationalInstruments.Mxi.SystemDesign.SystemModel
 {
     internal class MxiModelSwapCustomizationService : ModelSwapCustomizationService
     {
-        /// <summary>
-        /// INationalInstruments.SourceModel.IModelSwapCustomizationService.PreModelSwap(INationalInstruments.SourceModel.IProcess)
-        /// </summary>
+        /// <inheritdoc/>
         public override object PreModelSwap(IProcess originalProcess)
         {
             // Captures the old banks and, for each existing connector, the ports on the other end
@@ -42,9 +40,7 @@ namespace NationalInstruments.Mxi.SystemDesign.SystemModel
             return configurator.GetMatchingConnector(configurator.BankContent, configuration).Ports.First();
         }
 
-        /// <summary>
-        /// INationalInstruments.SourceModel.IModelSwapCustomizationService.PostModelSwap(INationalInstruments.SourceModel.IProcess, System.Object)
-        /// </summary>
+        /// <inheritdoc/>
         public override void PostModelSwap(IProcess newProcess, object memento)
         {
             var mxiMemento = (MxiMemento)memento;

@@ -10,9 +10,7 @@ namespace NationalInstruments.Mxi.SystemDesign.SystemModel
     /// </summary>
     internal class ReconfigurableMxiConnectorIconService : ConnectorDirectionIconService
     {
-        /// <summary>
-        /// INationalInstruments.SourceModel.IConnectorIconService.GetPartsViewIcon(INationalInstruments.SourceModel.ISystemModelContent, INationalInstruments.Core.PlatformBrush)
-        /// </summary>
+        /// <inheritdoc/>
         public override PlatformImage GetPartsViewIcon(ISystemModelContent content, PlatformBrush preferredMaskBrush)
         {
             var configurator = MxiDeviceConnectorConfigurator.GetFor(content);
